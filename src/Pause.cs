@@ -22,7 +22,7 @@ public class Pause : MonoBehaviour
 
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Q))
         {
