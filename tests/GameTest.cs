@@ -1,4 +1,3 @@
-using System.Reflection;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
@@ -19,6 +18,7 @@ public abstract class GameTest
         Application.LoadLevel("Test");
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
+        Time.time = 0;
         UnityEngine.Random.InitState(1);
         Monetization.isInitialized = false;
         PlayGamesPlatform.deviceHasAccount = true;
@@ -36,10 +36,6 @@ public abstract class GameTest
     protected static GameObject Obj(bool active = true) => new GameObject { active = active };
     protected static Text Text() => Make<Text>();
     protected static Button Button() => Make<Button>();
-
-    /// <summary>Sets an inspector field, private ones included, as Unity's serialisation does.</summary>
-    protected static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
     protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 }

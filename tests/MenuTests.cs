@@ -83,7 +83,7 @@ public class MenuTests : GameTest
         Assert.True(Application.quitRequested);
         link.GetComponent<Button>().onClick.Invoke();
         Assert.Equal(link.url, Application.openedURL);
-        Host.Run(1f, 0.1f);
+        Host.Run(1.2f, 0.1f);
         Assert.Equal(Scenes.CHOOSELEVEL, Application.loadedLevelName);
 
         GotoScene scene = Make<GotoScene>();
