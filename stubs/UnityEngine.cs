@@ -17,33 +17,27 @@ namespace UnityEngine
         public static Vector2 right => new Vector2(1, 0);
         public static Vector2 left => new Vector2(-1, 0);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => a * d;
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static float Distance(Vector3 a, Vector3 b)
         {
             Vector3 d = a - b;
             return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
     /// <summary>A rotation about z only, in degrees.</summary>
@@ -188,7 +182,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
         internal Vector2 force;
         public void AddForce(Vector2 force) => this.force += force;
     }
@@ -309,7 +302,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.Error.WriteLine(message);
     }
 
@@ -385,7 +377,7 @@ namespace UnityEngine
             b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
 
-        /// <summary>Moves bodies by their velocity, then reports each new overlap of two boxes, one at least with a body.</summary>
+        /// <summary>Pushes bodies (mass 1) by their forces and moves them by their velocity, then reports each new overlap of two boxes, one at least with a body.</summary>
         static void Physics()
         {
             List<GameObject> live = objects.Where(o => o.active && !o.destroyed).ToList();
@@ -393,7 +385,7 @@ namespace UnityEngine
             {
                 Rigidbody2D body = o.GetComponent<Rigidbody2D>();
                 if (body == null) continue;
-                body.velocity += body.force * (Time.deltaTime / body.mass);
+                body.velocity += body.force * Time.deltaTime;
                 body.force = Vector2.zero;
                 o.transform.position += (Vector3)(body.velocity * Time.deltaTime);
             }

@@ -50,6 +50,7 @@ public class CharacterTests : GameTest
         Assert.False(message.activeSelf);
         Host.Run(1f, 0.1f);
         Assert.True(cheap.transform.position.x > 9);
+        Assert.NotEqual(0, owned.transform.position.y);
         buy.GetComponent<Button>().onClick.Invoke();
         Assert.Equal(50, PlayerPrefs.GetInt(PlayerPrefsCons.TOTAL_COINS));
         Assert.Equal(1, PlayerPrefs.GetInt("character1"));

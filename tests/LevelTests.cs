@@ -163,6 +163,7 @@ public class LevelTests : GameTest
     public void J10_EnemiesHopBobAndShootAndTheirMissilesAndHoppersExplodeOnThePlayer()
     {
         GameObject player = Body(Player().gameObject);
+        player.GetComponent<BoxCollider2D>().size = new Vector2(1, 5);
         BlackMouthEnemy hopper = Make<BlackMouthEnemy>("enemy");
         Body(hopper.gameObject, 4);
         (hopper.speed, hopper.force, hopper.min, hopper.max) = (-5, 50, 0.3f, 0.3f);
@@ -184,8 +185,9 @@ public class LevelTests : GameTest
         Host.Run(0.8f);
         Assert.False(hopper);
         Assert.Equal(1, Count("explosion"));
-        Host.Run(2f);
-        Assert.True(Count("explosion") > 1);
+        Host.Run(4f);
+        Assert.True(Count("explosion") > 2);
+        Assert.All(GameObject.FindGameObjectsWithTag("enemyMissile"), missile => Assert.True(missile.transform.position.x > 0));
         Assert.True(player.activeSelf);
     }
 
