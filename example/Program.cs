@@ -22,6 +22,16 @@ static class Program
         return prefab;
     }
 
+    /// <summary>A screen edge that removes what reaches it.</summary>
+    static GameObject Edge(float x)
+    {
+        GameObject edge = Object("edge", "destroyer");
+        edge.transform.position = new Vector3(x, 0, 0);
+        edge.AddComponent<BoxCollider2D>().size = new Vector2(1, 100);
+        edge.AddComponent<Destroyer>();
+        return edge;
+    }
+
     static Text Text(string name) => Object(name).AddComponent<Text>();
 
     static int Main()
@@ -120,14 +130,8 @@ static class Program
         Locate locate = camera.AddComponent<Locate>();
         (locate.character, locate.generator) = (player, generator.gameObject);
 
-        GameObject edge = Object("left edge", "destroyer");
-        edge.transform.position = new Vector3(-20, 0, 0);
-        edge.AddComponent<BoxCollider2D>().size = new Vector2(1, 100);
-        edge.AddComponent<Destroyer>();
-        GameObject right = Object("right edge", "destroyer");
-        right.transform.position = new Vector3(22, 0, 0);
-        right.AddComponent<BoxCollider2D>().size = new Vector2(1, 100);
-        right.AddComponent<Destroyer>();
+        GameObject edge = Edge(-20);
+        Edge(22);
 
         Pause pause = Object("pause").AddComponent<Pause>();
         pause.gameObject.AddComponent<Button>();

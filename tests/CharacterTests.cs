@@ -13,19 +13,16 @@ public class CharacterTests : GameTest
         focus.transform.position = new Vector3(10, 0, 0);
         Coins coins = Make<Coins>();
         coins.gameObject.AddComponent<Text>();
-        BuyThisCharacter buy = Make<BuyThisCharacter>(active: false);
-        buy.gameObject.AddComponent<Button>();
+        BuyThisCharacter buy = Clickable<BuyThisCharacter>(active: false);
         buy.coins = coins;
-        No no = Make<No>();
-        no.gameObject.AddComponent<Button>();
+        No no = Clickable<No>();
         no.disableObjects = new[] { buyPanel };
         no.enableObjects = new[] { cards };
         Slider area = Make<Slider>(), accuracy = Make<Slider>(), speed = Make<Slider>();
         GameObject message = Obj(false);
         ChooseThisCharacter Card(int id, int price)
         {
-            ChooseThisCharacter card = Make<ChooseThisCharacter>();
-            card.gameObject.AddComponent<Button>();
+            ChooseThisCharacter card = Clickable<ChooseThisCharacter>();
             card.moveRandomScript = card.gameObject.AddComponent<MoveRandomScript>();
             card.moveRandomScript.enabled = false;
             (card.characterId, card.price, card.area, card.accuracy, card.speed) = (id, price, 3, 4, 5);
@@ -42,7 +39,7 @@ public class CharacterTests : GameTest
         Assert.False(cheap.moveRandomScript.enabled);
         Assert.Equal("150", coins.GetComponent<Text>().text);
 
-        cheap.GetComponent<Button>().onClick.Invoke();
+        Click(cheap);
         Assert.Equal(4, accuracy.value);
         Assert.True(buyPanel.activeSelf);
         Assert.False(cards.activeSelf);
@@ -51,30 +48,30 @@ public class CharacterTests : GameTest
         Host.Run(1f, 0.1f);
         Assert.True(cheap.transform.position.x > 9);
         Assert.NotEqual(0, owned.transform.position.y);
-        buy.GetComponent<Button>().onClick.Invoke();
+        Click(buy);
         Assert.Equal(50, PlayerPrefs.GetInt(PlayerPrefsCons.TOTAL_COINS));
         Assert.Equal(1, PlayerPrefs.GetInt("character1"));
         Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsCons.CURRENT_CHARACTERID));
         Assert.Equal("50", coins.GetComponent<Text>().text);
         Assert.False(buy.gameObject.activeSelf);
 
-        no.GetComponent<Button>().onClick.Invoke();
+        Click(no);
         Assert.True(cards.activeSelf);
         Assert.False(buyPanel.activeSelf);
         Host.Run(1f, 0.1f);
         Assert.True(cheap.transform.position.x < 1);
 
-        dear.GetComponent<Button>().onClick.Invoke();
+        Click(dear);
         Assert.True(message.activeSelf);
         Host.Frame(0.1f);
-        buy.GetComponent<Button>().onClick.Invoke();
+        Click(buy);
         Assert.Equal(50, PlayerPrefs.GetInt(PlayerPrefsCons.TOTAL_COINS));
         Assert.Equal(0, PlayerPrefs.GetInt("character2"));
         Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsCons.CURRENT_CHARACTERID));
 
-        owned.GetComponent<Button>().onClick.Invoke();
+        Click(owned);
         Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsCons.CURRENT_CHARACTERID));
-        cheap.GetComponent<Button>().onClick.Invoke();
+        Click(cheap);
         Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsCons.CURRENT_CHARACTERID));
 
         Application.LoadLevel(Scenes.LEVEL);

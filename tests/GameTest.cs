@@ -33,6 +33,16 @@ public abstract class GameTest
         return o.AddComponent<T>();
     }
 
+    /// <summary>A scene object holding a component of type T and the Button that it listens to.</summary>
+    protected static T Clickable<T>(bool active = true) where T : Component, new()
+    {
+        T component = Make<T>(active: active);
+        component.gameObject.AddComponent<Button>();
+        return component;
+    }
+
+    protected static void Click(Component component) => component.GetComponent<Button>().onClick.Invoke();
+
     protected static GameObject Obj(bool active = true) => new GameObject { active = active };
     protected static Text Text() => Make<Text>();
     protected static Button Button() => Make<Button>();

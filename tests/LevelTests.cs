@@ -309,14 +309,13 @@ public class LevelTests : GameTest
     public void J14_PauseOpensAndClosesFromButtonsAndKeysSavingTheScoreAndHidingObjectsOnResume()
     {
         CharacterLife life = Player();
-        Pause pause = Make<Pause>();
-        pause.gameObject.AddComponent<Button>();
+        Pause pause = Clickable<Pause>();
         pause.closeMenu = Button();
         pause.menu = Obj(false);
         pause.disable = new[] { Obj() };
         Host.Frame(0.1f);
         life.UpdateScore();
-        pause.GetComponent<Button>().onClick.Invoke();
+        Click(pause);
         Assert.True(pause.menu.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsCons.LASTSCORE));
@@ -329,7 +328,7 @@ public class LevelTests : GameTest
         Host.Press(KeyCode.Q);
         Host.Frame(0.1f);
         Assert.Equal(0, Time.timeScale);
-        pause.closeMenu.onClick.Invoke();
+        Click(pause.closeMenu);
         Assert.Equal(1, Time.timeScale);
         Assert.False(pause.menu.activeSelf);
     }
@@ -337,8 +336,7 @@ public class LevelTests : GameTest
     [Fact]
     public void J18_TutorialStepsFollowEachOtherAndTheEndStartsTheGenerator()
     {
-        LoadNextTut step = Make<LoadNextTut>();
-        step.gameObject.AddComponent<Button>();
+        LoadNextTut step = Clickable<LoadNextTut>();
         step.nextTut = Obj(false);
         TutorialType type = Make<TutorialType>();
         type.properTut = Obj(false);
@@ -347,7 +345,7 @@ public class LevelTests : GameTest
         end.tut = Obj();
         Host.Frame(0.1f);
         Assert.True(type.properTut.activeSelf);
-        step.GetComponent<Button>().onClick.Invoke();
+        Click(step);
         Assert.False(step.gameObject.activeSelf);
         Assert.False(step.nextTut.activeSelf);
         Host.Run(1.2f, 0.1f);

@@ -40,13 +40,12 @@ public class MenuTests : GameTest
     [Fact]
     public void J2_SoundButtonFlipsAndSavesTheVolumeAndSceneStartAppliesIt()
     {
-        SoundOnOFF sound = Make<SoundOnOFF>();
-        sound.gameObject.AddComponent<Button>();
+        SoundOnOFF sound = Clickable<SoundOnOFF>();
         sound.buttonText = Text();
         Host.Frame(0.1f);
         Assert.Equal("SOUND OFF", sound.buttonText.text);
         Assert.Equal(0, AudioListener.volume);
-        sound.GetComponent<Button>().onClick.Invoke();
+        Click(sound);
         Assert.Equal("SOUND ON", sound.buttonText.text);
         Assert.Equal(1, AudioListener.volume);
         Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsCons.SOUND));
@@ -62,97 +61,88 @@ public class MenuTests : GameTest
     [Fact]
     public void J3_ButtonsLinksAndTimersLoadScenesOpenUrlsAndQuit()
     {
-        Quit quit = Make<Quit>();
-        quit.gameObject.AddComponent<Button>();
+        Quit quit = Clickable<Quit>();
         quit.yes = Button();
         quit.no = Button();
         quit.yesNo = Obj(false);
-        GotoLink link = Make<GotoLink>();
-        link.gameObject.AddComponent<Button>();
+        GotoLink link = Clickable<GotoLink>();
         link.url = "https://example.org/";
         GotoMenu timed = Make<GotoMenu>();
         timed.time = 1;
         timed.name = Scenes.CHOOSELEVEL;
         Host.Frame(0.1f);
 
-        quit.GetComponent<Button>().onClick.Invoke();
+        Click(quit);
         Assert.True(quit.yesNo.activeSelf);
-        quit.no.onClick.Invoke();
+        Click(quit.no);
         Assert.False(quit.yesNo.activeSelf);
-        quit.yes.onClick.Invoke();
+        Click(quit.yes);
         Assert.True(Application.quitRequested);
-        link.GetComponent<Button>().onClick.Invoke();
+        Click(link);
         Assert.Equal(link.url, Application.openedURL);
         Host.Run(1.2f, 0.1f);
         Assert.Equal(Scenes.CHOOSELEVEL, Application.loadedLevelName);
 
-        GotoScene scene = Make<GotoScene>();
-        scene.gameObject.AddComponent<Button>();
+        GotoScene scene = Clickable<GotoScene>();
         scene.sceneName = Scenes.MENU;
         Host.Frame(0.1f);
-        scene.GetComponent<Button>().onClick.Invoke();
+        Click(scene);
         Assert.Equal(Scenes.MENU, Application.loadedLevelName);
     }
 
     [Fact]
     public void J4_PanelsOpenAndCloseAndHomeYesLoadsTheMenu()
     {
-        Credit credit = Make<Credit>();
-        credit.gameObject.AddComponent<Button>();
+        Credit credit = Clickable<Credit>();
         credit.close = Button();
         credit.view = Obj(false);
-        ToggleClose toggle = Make<ToggleClose>();
-        toggle.gameObject.AddComponent<Button>();
+        ToggleClose toggle = Clickable<ToggleClose>();
         toggle.enable = Obj(false);
         toggle.disable = Obj();
-        ToggleClose onlyEnable = Make<ToggleClose>();
-        onlyEnable.gameObject.AddComponent<Button>();
+        ToggleClose onlyEnable = Clickable<ToggleClose>();
         onlyEnable.enable = Obj(false);
-        GotoHome home = Make<GotoHome>();
-        home.gameObject.AddComponent<Button>();
+        GotoHome home = Clickable<GotoHome>();
         home.close = Button();
         home.yes = Button();
         home.gotoHomeView = Obj(false);
         Host.Frame(0.1f);
 
-        credit.GetComponent<Button>().onClick.Invoke();
+        Click(credit);
         Assert.True(credit.view.activeSelf);
-        credit.close.onClick.Invoke();
+        Click(credit.close);
         Assert.False(credit.view.activeSelf);
-        toggle.GetComponent<Button>().onClick.Invoke();
+        Click(toggle);
         Assert.True(toggle.enable.activeSelf);
         Assert.False(toggle.disable.activeSelf);
-        onlyEnable.GetComponent<Button>().onClick.Invoke();
+        Click(onlyEnable);
         Assert.True(onlyEnable.enable.activeSelf);
-        home.GetComponent<Button>().onClick.Invoke();
+        Click(home);
         Assert.True(home.gotoHomeView.activeSelf);
-        home.close.onClick.Invoke();
+        Click(home.close);
         Assert.False(home.gotoHomeView.activeSelf);
-        home.yes.onClick.Invoke();
+        Click(home.yes);
         Assert.Equal(Scenes.MENU, Application.loadedLevelName);
     }
 
     [Fact]
     public void J5_PlayShowsTheStoryOnTheFirstFourPressesThenTheLevel()
     {
-        PlayAgain story = Make<PlayAgain>();
-        story.gameObject.AddComponent<Button>();
+        PlayAgain story = Clickable<PlayAgain>();
         story.shouldPlayStory = true;
         Host.Frame(0.1f);
         for (int press = 1; press <= 4; press++)
         {
-            story.GetComponent<Button>().onClick.Invoke();
+            Click(story);
             Assert.Equal(Scenes.STORY, Application.loadedLevelName);
             Assert.Equal(press, PlayerPrefs.GetInt(PlayerPrefsCons.NUM_TIMES));
         }
-        story.GetComponent<Button>().onClick.Invoke();
+        Click(story);
         Assert.Equal(Scenes.LEVEL, Application.loadedLevelName);
 
         PlayerPrefs.DeleteAll();
-        PlayAgain plain = Make<PlayAgain>();
-        plain.gameObject.AddComponent<Button>();
+        PlayAgain plain = Clickable<PlayAgain>();
         Host.Frame(0.1f);
-        plain.GetComponent<Button>().onClick.Invoke();
+        Click(plain);
         Assert.Equal(Scenes.LEVEL, Application.loadedLevelName);
     }
 
@@ -201,10 +191,10 @@ public class MenuTests : GameTest
         Host.Frame(0.1f);
         Assert.True(entry.rewardedPlay.interactable);
         Monetization.nextResult = ShowResult.Skipped;
-        entry.rewardedPlay.onClick.Invoke();
+        Click(entry.rewardedPlay);
         Assert.Equal("Test", Application.loadedLevelName);
         Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsCons.REWARDED_SCORE));
-        entry.rewardedPlay.onClick.Invoke();
+        Click(entry.rewardedPlay);
         Assert.Equal(15, PlayerPrefs.GetInt(PlayerPrefsCons.REWARDED_SCORE));
         Assert.Equal(Scenes.LEVEL, Application.loadedLevelName);
         Assert.Equal(20, PlayerPrefs.GetInt(PlayerPrefsCons.TARGET_ACHIEVEMENT));
@@ -218,7 +208,7 @@ public class MenuTests : GameTest
         Assert.True(entry.unlockObject.activeSelf);
         Assert.False(entry.GetComponent<Image>().enabled);
         Assert.Equal(new Color(0.38f, 0.38f, 0.38f), Star(entry, 0));
-        entry.play.onClick.Invoke();
+        Click(entry.play);
         Assert.Equal(Scenes.LEVEL, Application.loadedLevelName);
         Assert.Equal(2, PlayerPrefs.GetInt(PlayerPrefsCons.CURRENT_LEVEL_NUMBER));
         Assert.Equal(30, PlayerPrefs.GetInt(PlayerPrefsCons.TARGET_ACHIEVEMENT));
@@ -227,8 +217,7 @@ public class MenuTests : GameTest
     StartWithScoreBoost Boost()
     {
         Monetization.Initialize(GameID.GOOGLE_PLAY_STORE_GAMEID, false);
-        StartWithScoreBoost boost = Make<StartWithScoreBoost>();
-        boost.gameObject.AddComponent<Button>();
+        StartWithScoreBoost boost = Clickable<StartWithScoreBoost>();
         boost.gameObject.AddComponent<Animator>();
         boost.rewardText = Text();
         Host.Frame(0.1f);
@@ -244,7 +233,7 @@ public class MenuTests : GameTest
         int reward = Reward(boost);
         Assert.InRange(reward, 10, 29);
         Assert.Equal(reward >= 20, boost.GetComponent<Animator>().GetBool("blink"));
-        boost.GetComponent<Button>().onClick.Invoke();
+        Click(boost);
         Assert.Equal(reward, PlayerPrefs.GetInt(PlayerPrefsCons.REWARDED_SCORE));
         Assert.Equal(Scenes.LEVEL, Application.loadedLevelName);
     }
@@ -254,19 +243,18 @@ public class MenuTests : GameTest
     {
         StartWithScoreBoost boost = Boost();
         Monetization.nextResult = ShowResult.Failed;
-        boost.GetComponent<Button>().onClick.Invoke();
+        Click(boost);
         Assert.Equal("Test", Application.loadedLevelName);
         Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsCons.REWARDED_SCORE, 0));
         Monetization.nextResult = ShowResult.Skipped;
-        boost.GetComponent<Button>().onClick.Invoke();
+        Click(boost);
         Assert.Equal(Reward(boost) / 2, PlayerPrefs.GetInt(PlayerPrefsCons.REWARDED_SCORE));
         Assert.Equal(Scenes.LEVEL, Application.loadedLevelName);
     }
 
     CheckLeaderBoard LeaderBoardButton()
     {
-        CheckLeaderBoard check = Make<CheckLeaderBoard>();
-        check.gameObject.AddComponent<Button>();
+        CheckLeaderBoard check = Clickable<CheckLeaderBoard>();
         check.gameObject.AddComponent<Animator>();
         check.unableToLogin = Obj(false);
         return check;
@@ -285,7 +273,7 @@ public class MenuTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsCons.CHECK_LEADERBOARD));
         Assert.Equal(42, PlayGamesPlatform.Instance.scores[LeaderBoard.GOOGLE_PLAY]);
 
-        string shown = Console(() => check.GetComponent<Button>().onClick.Invoke());
+        string shown = Console(() => Click(check));
         Assert.False(check.GetComponent<Animator>().GetBool("blink"));
         Assert.Contains("Leaderboard " + LeaderBoard.GOOGLE_PLAY, shown);
     }
@@ -296,7 +284,7 @@ public class MenuTests : GameTest
         PlayGamesPlatform.deviceHasAccount = false;
         CheckLeaderBoard check = LeaderBoardButton();
         Host.Frame(0.1f);
-        string shown = Console(() => check.GetComponent<Button>().onClick.Invoke());
+        string shown = Console(() => Click(check));
         Assert.True(check.unableToLogin.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsCons.LOGGED_IN, -1));
         Assert.DoesNotContain("Leaderboard", shown);
@@ -305,10 +293,9 @@ public class MenuTests : GameTest
     [Fact]
     public void J17_AchievementsButtonSignsInAndShowsThem()
     {
-        CheckAchievements check = Make<CheckAchievements>();
-        check.gameObject.AddComponent<Button>();
+        CheckAchievements check = Clickable<CheckAchievements>();
         Host.Frame(0.1f);
-        string shown = Console(() => check.GetComponent<Button>().onClick.Invoke());
+        string shown = Console(() => Click(check));
         Assert.True(Social.localUser.authenticated);
         Assert.Contains("Achievements", shown);
     }
