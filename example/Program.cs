@@ -149,7 +149,6 @@ static class Program
     /// <summary>The player's part: fires every 0.12 s and hops up and back down now and then.</summary>
     static void Play()
     {
-        if (gun == null) return;
         // The gun is the player's child in the scene: it follows the player and stops with it.
         gun.transform.position = player.transform.position + Vector3.right * 2;
         gun.SetActive(player.activeSelf);
