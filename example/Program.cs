@@ -151,6 +151,7 @@ static class Program
     {
         // The gun is the player's child in the scene: it follows the player and stops with it.
         gun.transform.position = player.transform.position + Vector3.right * 2;
+        gun.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         gun.SetActive(player.activeSelf);
         int frame = levelFrames++;
         if (frame % 6 == 0) Host.Press(KeyCode.F);

@@ -19,8 +19,10 @@ public class CharacterShoot : MonoBehaviour {
   bool canShoot = true;
   #endregion
 
-  // Check for tap or key presses
-  void FixedUpdate() {
+  // Check for tap or key presses once a frame; none while paused
+  void Update() {
+    if (Time.timeScale == 0)
+      return;
     //Tap for desktop
     if (Input.GetKeyDown(KeyCode.F))
       ShootingNum(shootingType);
@@ -43,7 +45,7 @@ public class CharacterShoot : MonoBehaviour {
         //Shoot if tapping right side
         if (position.x > Screen.width / 2)
           ShootingNum(shootingType);
-        // Ends the loop, so only the first touch that began in this step is handled.
+        // Ends the loop, so only the first touch that began in this frame is handled.
         i = Input.touchCount;
       }
     }
@@ -102,6 +104,8 @@ public class CharacterShoot : MonoBehaviour {
     shootingType = Random.Range(1, 3);
     gift.SetActive(true);
     gift.GetComponent<Timer>().StartTimer();
+    // A new gift runs its own 15 s, so an earlier gift's reset is dropped.
+    CancelInvoke("ResetGift");
     Invoke("ResetGift", 15);
   }
 

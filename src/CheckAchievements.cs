@@ -9,12 +9,15 @@ public class CheckAchievements : MonoBehaviour {
     });
   }
 
-  void SignIn() {
-    Social.localUser.Authenticate((bool success) => {});
+  // Sign-in answers later, so what needs it runs in its callback.
+  void SignIn(System.Action signedIn) {
+    Social.localUser.Authenticate((bool success) => {
+      if (success)
+        signedIn();
+    });
   }
 
   void Achievements() {
-    SignIn();
-    Social.ShowAchievementsUI();
+    SignIn(Social.ShowAchievementsUI);
   }
 }

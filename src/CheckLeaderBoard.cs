@@ -36,13 +36,14 @@ public class CheckLeaderBoard : MonoBehaviour {
         }
     }
 
-    private void SignIn() {
+    private void SignIn(System.Action signedIn) {
         // Sign-in is asynchronous, so the LOGGED_IN flag and the error panel update after the
-        // callback, not before the next line runs.
+        // callback, not before the next line runs, and what needs sign-in runs in it.
         Social.localUser.Authenticate(success => {
             if (success) {
                 PlayerPrefs.SetInt(PlayerPrefsCons.LOGGED_IN, 1);
                 unableToLogin.SetActive(false);
+                signedIn();
             } else {
                 PlayerPrefs.SetInt(PlayerPrefsCons.LOGGED_IN, 0);
                 unableToLogin.SetActive(true);
@@ -51,14 +52,13 @@ public class CheckLeaderBoard : MonoBehaviour {
     }
 
     private void OpenLeaderBoard() {
-        SignIn();
         animator.SetBool("blink", false);
-        // This report is sent without waiting for sign-in to finish; the leaderboard opens only if
-        // the report succeeds.
-        Social.ReportScore(score, leaderBoardId, success => {
+        // This report is sent once sign-in succeeds; the leaderboard opens only if the report
+        // succeeds.
+        SignIn(() => Social.ReportScore(score, leaderBoardId, success => {
             if (success) {
                 PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderBoardId);
             }
-            });
+            }));
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class GiftSlider : MonoBehaviour {
     int value = 15;
     Slider slider;
-    public void Start(){
+    public void OnEnable(){
         // Reset here so the count starts again at 15 whenever it is re-enabled.
         value = 15;
         slider = gameObject.GetComponent<Slider>();

@@ -18,9 +18,8 @@ public class MoveRandomScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Compares the local target against world position, so a new target is picked only when
-        // the two spaces line up.
-        if (Vector3.Distance(randomPos, transform.position) < 1f) {
+        // A new target is picked once the character is near the last one.
+        if (Vector3.Distance(randomPos, transform.localPosition) < 1f) {
             randomPos = new Vector3(transform.localPosition.x, Random.Range(y - 2f, y + 1f), 0);
         }
         transform.localPosition = Vector3.Lerp(transform.localPosition, randomPos, Time.deltaTime);

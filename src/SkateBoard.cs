@@ -26,8 +26,12 @@ public class SkateBoard : MonoBehaviour
         jumpAudio = GameObject.FindWithTag("jumpSound").GetComponent<AudioSource>();
     }
 
-    void FixedUpdate()
+    // Input is read in Update, which sees every frame's presses once; not while paused, as then
+    // nothing moves.
+    void Update()
     {
+        if (Time.timeScale == 0)
+            return;
         if (Input.GetKeyDown(KeyCode.W))
         {
             moveUp();
@@ -65,7 +69,7 @@ public class SkateBoard : MonoBehaviour
                         }
                         jumpAudio.Play();
                     }
-                    // Ends the loop after the first new touch, so at most one move per step. A
+                    // Ends the loop after the first new touch, so at most one move per frame. A
                     // right-half tap still spawns a marker and ends the loop.
                     i = Input.touchCount;
                 }

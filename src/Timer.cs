@@ -16,6 +16,7 @@ public class Timer : MonoBehaviour
 
         time = 15;
         text.text = time + "s";
+        CancelInvoke("updateTime");
         Invoke("updateTime", 1);
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms) and the Google
 // Play Games plug-in (GooglePlayGames, GooglePlayGames.BasicApi): there is no sign-in service, so
-// sign-in succeeds unless the host says the device has no account, scores and achievement progress
-// are kept in memory, and the two Show calls print what they show.
+// sign-in answers at the end of the next frame (at once when signed in already) and succeeds unless
+// the host says the device has no account, scores and achievement progress are kept in memory, and
+// the two Show calls print what they show to a signed-in user.
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -73,8 +74,8 @@ namespace GooglePlayGames
 
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = deviceHasAccount;
-            callback(authenticated);
+            if (authenticated) callback(true);
+            else Host.replies.Add(() => callback(authenticated = deviceHasAccount));
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
@@ -89,7 +90,14 @@ namespace GooglePlayGames
             callback(authenticated);
         }
 
-        public void ShowAchievementsUI() => Console.WriteLine("Achievements: " + string.Join(", ", progress.Keys));
-        public void ShowLeaderboardUI(string board) => Console.WriteLine("Leaderboard " + board + ": " + scores.GetValueOrDefault(board));
+        public void ShowAchievementsUI()
+        {
+            if (authenticated) Console.WriteLine("Achievements: " + string.Join(", ", progress.Keys));
+        }
+
+        public void ShowLeaderboardUI(string board)
+        {
+            if (authenticated) Console.WriteLine("Leaderboard " + board + ": " + scores.GetValueOrDefault(board));
+        }
     }
 }

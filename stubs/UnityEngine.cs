@@ -99,7 +99,14 @@ namespace UnityEngine
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public void SetActive(bool value) => active = value;
+        /// <summary>Turning an inactive object on calls OnEnable of its started behaviours (Start calls it the first time).</summary>
+        public void SetActive(bool value)
+        {
+            bool enabling = value && !active;
+            active = value;
+            if (enabling)
+                foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => b.started && b.enabled).ToList()) Host.Call(b, "OnEnable");
+        }
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public T AddComponent<T>() where T : Component, new()
@@ -156,6 +163,7 @@ namespace UnityEngine
 
         /// <summary>Calls the named method after the given seconds of scaled time, even on an inactive object.</summary>
         public void Invoke(string methodName, float time) => Host.timers.Add((this, methodName, Time.time + time));
+        public void CancelInvoke(string methodName) => Host.timers.RemoveAll(t => t.target == this && t.method == methodName);
 
         public static void print(object message) => Console.WriteLine(message);
     }
@@ -311,6 +319,10 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(MonoBehaviour target, string method, float due)> timers = new List<(MonoBehaviour, string, float)>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
+        /// <summary>Answers of outside services, given at the end of the next frame.</summary>
+        internal static readonly List<Action> replies = new List<Action>();
+        const float FixedStep = 0.02f;
+        static float fixedTime;
         static readonly HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
 
         /// <summary>An object outside the scene that does not run; its Instantiate copies do.</summary>
@@ -319,27 +331,36 @@ namespace UnityEngine
         public static void Press(KeyCode key) => Input.keys.Add(key);
         public static void Tap(Vector2 position) => Input.touches.Add(new Touch { position = position, phase = TouchPhase.Began });
 
-        /// <summary>One frame of the given seconds: Start, FixedUpdate and physics, Update, timers, Destroy.</summary>
+        /// <summary>
+        /// One frame of the given seconds: OnEnable and Start, a FixedUpdate and physics step for each
+        /// 0.02 s of scaled time (none in some frames, several in others), Update, timers, replies, Destroy.
+        /// </summary>
         public static void Frame(float seconds)
         {
-            Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
+            float frameTime = Time.deltaTime = seconds * Time.timeScale;
+            Time.time += frameTime;
             foreach (MonoBehaviour b in Behaviours(false))
             {
                 b.started = true;
+                Call(b, "OnEnable");
                 Call(b, "Start");
             }
-            if (Time.timeScale > 0)
+            Time.deltaTime = FixedStep;
+            for (fixedTime += frameTime; fixedTime >= FixedStep; fixedTime -= FixedStep)
             {
                 foreach (MonoBehaviour b in Behaviours(true)) Call(b, "FixedUpdate");
                 Physics();
             }
+            Time.deltaTime = frameTime;
             foreach (MonoBehaviour b in Behaviours(true)) Call(b, "Update");
             foreach (var t in timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).ToList())
             {
                 timers.Remove(t);
                 if (t.target) Call(t.target, t.method);
             }
+            List<Action> answered = replies.ToList();
+            replies.Clear();
+            answered.ForEach(reply => reply());
             foreach (GameObject o in destroyQueue.OfType<GameObject>())
             {
                 o.destroyed = true;
@@ -364,6 +385,7 @@ namespace UnityEngine
             timers.Clear();
             destroyQueue.Clear();
             touching.Clear();
+            fixedTime = 0;
         }
 
         static IEnumerable<MonoBehaviour> Behaviours(bool started)
@@ -373,9 +395,19 @@ namespace UnityEngine
                     if (o.active && !o.destroyed && b.enabled && b.started == started) yield return b;
         }
 
-        static void Call(MonoBehaviour b, string method, params object[] args) =>
-            b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                ?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
+        /// <summary>Like Unity, an exception in a script's message is logged and the frame goes on.</summary>
+        internal static void Call(MonoBehaviour b, string method, params object[] args)
+        {
+            try
+            {
+                b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    ?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
+        }
 
         /// <summary>Pushes bodies (mass 1) by their forces and moves them by their velocity, then reports each new overlap of two boxes, one at least with a body.</summary>
         static void Physics()

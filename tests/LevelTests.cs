@@ -53,14 +53,14 @@ public class LevelTests : GameTest
         board.tapPosition = Tagged("marker");
         Host.Frame(0.02f);
         Host.Press(KeyCode.W);
-        Host.Frame(0.02f);
+        Host.Frame(0.01f);
         Assert.Equal(400, body.velocity.y);
         Host.Press(KeyCode.S);
         Host.Frame(0.02f);
         Assert.Equal(-400, body.velocity.y);
         Assert.False(jump.isPlaying);
         Host.Tap(new Vector2(100, 900));
-        Host.Frame(0.02f);
+        Host.Frame(0.01f);
         Assert.Equal(400, body.velocity.y);
         Assert.True(jump.isPlaying);
         Host.Tap(new Vector2(100, 100));
@@ -82,11 +82,11 @@ public class LevelTests : GameTest
         enemy.transform.position = new Vector3(5, 0, 0);
         Host.Frame(0.02f);
         Host.Press(KeyCode.F);
-        Host.Frame(0.02f);
+        Host.Frame(0.04f);
         Assert.Equal(1, Count("characterMissile"));
         Assert.Equal(1, gun.bulletsFired);
-        Assert.True(gun.gun1.velocity.x < 0);
         Host.Run(0.5f);
+        Assert.True(gun.gun1.velocity.x < 0);
         Assert.False(enemy);
         Assert.Equal(1, life.hitScore);
         Assert.Equal(1, Count("explosion"));
@@ -219,6 +219,9 @@ public class LevelTests : GameTest
         Host.Press(KeyCode.F);
         Host.Frame(0.02f);
         Assert.Equal(before + 1, Count("characterMissile"));
+        gun.GiftCharacter();
+        Host.Run(1f);
+        Assert.Equal(14, gun.gift.GetComponent<Slider>().value);
     }
 
     CountStars LevelComplete(CharacterLife life, CountEnemyMissed missed)

@@ -170,6 +170,7 @@ public class MenuTests : GameTest
     public void J6_LevelEntryShowsItsStateAndAFinishedAdStoresTheBoostAndPlays()
     {
         Social.localUser.Authenticate(success => { });
+        Host.Frame(0.1f);
         PlayerPrefs.SetInt(PlayerPrefsCons.ACHIEVEMENT + 20, 2);
         PlayerPrefs.SetInt(PlayerPrefsCons.UNLOCK_ACHIEVEMENT_LEVEL + 20, 1);
         PlayerPrefs.SetInt(PlayerPrefsCons.CURRENT_LEVEL_NUMBER, 1);
@@ -264,6 +265,7 @@ public class MenuTests : GameTest
     public void J16_LeaderBoardBlinksOnceReportsTheBestScoreAndOpens()
     {
         Social.localUser.Authenticate(success => { });
+        Host.Frame(0.1f);
         PlayerPrefs.SetInt(PlayerPrefsCons.LOGGED_IN, 1);
         PlayerPrefs.SetInt(PlayerPrefsCons.CHECK_LEADERBOARD, 1);
         PlayerPrefs.SetInt(PlayerPrefsCons.HIGHESTSCORE, 42);
@@ -279,15 +281,20 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void LeaderBoardShowsTheLoginErrorWhenSignInFails()
+    public void LeaderBoardShowsTheLoginErrorWhenSignInFailsAndOpensWhenItSucceeds()
     {
         PlayGamesPlatform.deviceHasAccount = false;
         CheckLeaderBoard check = LeaderBoardButton();
         Host.Frame(0.1f);
-        string shown = Console(() => Click(check));
+        string shown = Console(() => { Click(check); Host.Frame(0.1f); });
         Assert.True(check.unableToLogin.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsCons.LOGGED_IN, -1));
         Assert.DoesNotContain("Leaderboard", shown);
+
+        PlayGamesPlatform.deviceHasAccount = true;
+        shown = Console(() => { Click(check); Host.Frame(0.1f); });
+        Assert.False(check.unableToLogin.activeSelf);
+        Assert.Contains("Leaderboard " + LeaderBoard.GOOGLE_PLAY, shown);
     }
 
     [Fact]
@@ -295,7 +302,7 @@ public class MenuTests : GameTest
     {
         CheckAchievements check = Clickable<CheckAchievements>();
         Host.Frame(0.1f);
-        string shown = Console(() => Click(check));
+        string shown = Console(() => { Click(check); Host.Frame(0.1f); });
         Assert.True(Social.localUser.authenticated);
         Assert.Contains("Achievements", shown);
     }
