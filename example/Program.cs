@@ -78,7 +78,7 @@ static class Program
             foreach (GameObject star in entry.sprites) star.AddComponent<Image>();
             (entry.play, entry.rewardedPlay) = (Object("play").AddComponent<Button>(), Object("ad").AddComponent<Button>());
             entry.unlockObject = Object("lock");
-            (entry.achievement, entry.levelNumber, entry.rewardScore) = (AchievementLevel.ACHIEVEMEENT_LEVEL_NAME[0], 0, 10);
+            (entry.achievement, entry.levelNumber, entry.rewardScore) = (AchievementLevel.ACHIEVEMENT_LEVEL_NAME[0], 0, 10);
             Host.Frame(Step);
             Console.WriteLine("  " + entry.targetText.text + ", " + entry.killScoreText.text + ", locked: " + entry.unlockObject.activeSelf);
             entry.play.onClick.Invoke();

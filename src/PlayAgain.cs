@@ -26,14 +26,14 @@ public class PlayAgain : MonoBehaviour
 
     void play()
     {
-        int np = PlayerPrefs.GetInt(PlayerPrefsCons.NUM_TIMES, 0);
+        int numTimes = PlayerPrefs.GetInt(PlayerPrefsCons.NUM_TIMES, 0);
 
 
         // The story scene plays on at most four presses, while NUM_TIMES is 0 to 3. After that,
         // presses load the level directly.
-        if (shouldPlayStory && np < 4)
+        if (shouldPlayStory && numTimes < 4)
         {
-            PlayerPrefs.SetInt(PlayerPrefsCons.NUM_TIMES, np + 1);
+            PlayerPrefs.SetInt(PlayerPrefsCons.NUM_TIMES, numTimes + 1);
             Application.LoadLevel(Scenes.STORY);
         }
         else

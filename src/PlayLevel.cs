@@ -30,16 +30,16 @@ public class PlayLevel : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // killScore is the number of stars earned. Values above 3 still light all three stars.
-        int killScore = PlayerPrefs.GetInt(PlayerPrefsCons.ACHIEVEMENT + achievement, 0);
+        // stars is the number of stars earned. Values above 3 still light all three stars.
+        int stars = PlayerPrefs.GetInt(PlayerPrefsCons.ACHIEVEMENT + achievement, 0);
         int unlocked = PlayerPrefs.GetInt(PlayerPrefsCons.UNLOCK_ACHIEVEMENT_LEVEL + achievement, 0);
         targetText.text = "TARGET " + (levelNumber + 1);
-        // Star i turns gold when i <= killScore. For example, killScore 2 lights two stars and
+        // Star i turns gold when i <= stars. For example, stars 2 lights two stars and
         // leaves the third grey. Each lit star reports the achievement again, so it is reported up
         // to three times.
         for (int i = 1; i <= 3; i++)
         {
-            if (i <= killScore)
+            if (i <= stars)
             {
                 UnlockAchievements();
                 sprites[i - 1].GetComponent<Image>().color = new Color(0.92f, 0.7f, 0.26f);

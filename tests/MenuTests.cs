@@ -159,7 +159,7 @@ public class MenuTests : GameTest
         entry.rewardedPlay = Button();
         entry.unlockObject = Obj();
         entry.levelNumber = levelNumber;
-        entry.achievement = AchievementLevel.ACHIEVEMEENT_LEVEL_NAME[levelNumber];
+        entry.achievement = AchievementLevel.ACHIEVEMENT_LEVEL_NAME[levelNumber];
         entry.rewardScore = 15;
         return entry;
     }
