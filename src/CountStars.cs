@@ -27,7 +27,7 @@ public class CountStars : MonoBehaviour
 
         // Percent of enemies missed out of target plus missed. Example: target 20, missed 1 gives
         // 1/21*100 ≈ 4.8, three stars.
-        float strikeRate = (float)(countEnemyMissed.enemyMissed) / (float)(achievement + countEnemyMissed.enemyMissed) * 100;
+        float strikeRate = (float)countEnemyMissed.enemyMissed / (achievement + countEnemyMissed.enemyMissed) * 100;
 
         print(strikeRate + "  " + countEnemyMissed.enemyMissed + " "+ achievement);
 
@@ -40,7 +40,7 @@ public class CountStars : MonoBehaviour
             Invoke("StartStar2", 0.3f);
             Invoke("StartStar3", 0.6f);
 
-            bulletsUsedText.text = "BULLETS USED : " + (bulletsUsed) + "\nSTRIKE RATE > 95%";
+            bulletsUsedText.text = "BULLETS USED : " + bulletsUsed + "\nSTRIKE RATE > 95%";
 
             // Three stars always overwrites; lower ratings are saved only if they beat the stored
             // one.
@@ -51,7 +51,7 @@ public class CountStars : MonoBehaviour
             Invoke("StartStar1", 0f);
             Invoke("StartStar2", 0.3f);
 
-            bulletsUsedText.text = "BULLETS USED : " + (bulletsUsed) + "\nSTRIKE RATE < 95%";
+            bulletsUsedText.text = "BULLETS USED : " + bulletsUsed + "\nSTRIKE RATE < 95%";
             if (PlayerPrefs.GetInt(PlayerPrefsCons.ACHIEVEMENT + achievement, 0) < 2)
             {
                 PlayerPrefs.SetInt(PlayerPrefsCons.ACHIEVEMENT + achievement, 2);
@@ -59,7 +59,7 @@ public class CountStars : MonoBehaviour
         } else {
             Invoke("StartStar1", 0f);
 
-            bulletsUsedText.text = "BULLETS USED : " + (bulletsUsed) + "\nSTRIKE RATE < 80%";
+            bulletsUsedText.text = "BULLETS USED : " + bulletsUsed + "\nSTRIKE RATE < 80%";
 
             if (PlayerPrefs.GetInt(PlayerPrefsCons.ACHIEVEMENT + achievement, 0) < 1)
             {

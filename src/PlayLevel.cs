@@ -106,10 +106,8 @@ public class PlayLevel : MonoBehaviour
 
     void ShowAd()
     {
-        ShowAdPlacementContent ad = null;
-
         // The as-cast yields null for any other content type, and then nothing is shown.
-        ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
         if (ad != null)
         {
             ad.Show(AdFinished);
